@@ -15,7 +15,7 @@ public partial class AvatarShop : MonoBehaviour
 	public Stage stage;
 	public MovieClip loading, quit, park, com_motion, BonusStampA, BonusStampB;
 	public MovieClip[] tex_btn_ary = new MovieClip[5];
-	public MovieClip[] avatar = new MovieClip[5];
+	public MovieClip[] avatar = new MovieClip[kinds.Length];
 	public TextField txt_coin;
 	public TextField[] txt_param = new TextField[3];
 	public float x_loading = 0, x_quit = 0, x_park = 0;

@@ -16,8 +16,8 @@ public class DB
 	public int[] itemVal = {0, 100, 1000, 0, 100, 1000, 0, 100, 1000, 0, 100, 1000, 0, 100, 1000};
 	// Kinds in tryEquipIndex order, as the saved keys name them.
 	static readonly string[] kinds = {"Shirts", "Cap", "Pants", "Board", "Shoes"};
-	public Array[] have = new Array[5];
-	public int[][,] paramHave = new int[5][,];
+	public Array[] have = new Array[kinds.Length];
+	public int[][,] paramHave = new int[kinds.Length][,];
 	public int[] currentEquipIndex, tryEquipIndex;
 	public bool isFirstRecycle;
 	public int coin;
